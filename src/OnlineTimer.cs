@@ -50,6 +50,10 @@ public class Onlinetimer : MonoBehaviour {
 		CurrentTimeDateValue[3]= System.DateTime.UtcNow.Hour ;
 		CurrentTimeDateValue[4]= System.DateTime.UtcNow.Minute ; 
 		CurrentTimeDateValue[5]= System.DateTime.UtcNow.Second ; 
+		DayLive = CurrentTimeDateValue[2];
+		HourLive = CurrentTimeDateValue[3];
+		MinLive = CurrentTimeDateValue[4];
+		SecLive = CurrentTimeDateValue[5];
 		
 		Debug.Log("System UTC : " + System.DateTime.UtcNow.Hour);
 		Debug.Log("System UTC min : " + System.DateTime.UtcNow.Minute);
