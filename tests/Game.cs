@@ -28,10 +28,8 @@ static class Game
 	{
 		var servers = (string[])typeof(BackgroundTimerManager).GetField("servers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		servers[0] = "127.0.0.1";
-		PointWebAt(ClosedPort);
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ClosedPort);
 	}
-
-	public static void PointWebAt(int port) { HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port); }
 
 	static int FreePort()
 	{
