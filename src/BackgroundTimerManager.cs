@@ -75,11 +75,10 @@ public class BackgroundTimerManager : MonoBehaviour {
 	public int [] RefreshNISTDate()
 	{
 
-	var attempt =0;
 			try
 			{
    				// Uses the daytime protocol on port 13, and only the first server is contacted.
-   				var tcpClient = new TcpClient(servers[attempt], 13);
+   				var tcpClient = new TcpClient(servers[0], 13);
    				var reader = new StreamReader(tcpClient.GetStream());
    				serverResponse = reader.ReadToEnd();
    				reader.Close();
