@@ -62,15 +62,13 @@ public class EnergyIAP : MonoBehaviour {
 		// expression 0. EthanImageExpressions therefore needs two sprites.
 		if(SaveManager.SaveManagerRef.EnergyCount <=0)
 		{	
-			var Text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("ETHAN_TIRED",SaveManager.SaveManagerRef.GetLanguage());
-			TopTextContent.GetComponent<Text>().text = Text;
+			TopTextContent.GetComponent<Text>().text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("ETHAN_TIRED",SaveManager.SaveManagerRef.GetLanguage());
 			EthanImage.sprite =EthanImageExpressions[1];
 			
 		}
 		else
 		{
-			var Text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("ENERGY_STORE",SaveManager.SaveManagerRef.GetLanguage());
-			TopTextContent.GetComponent<Text>().text = Text;
+			TopTextContent.GetComponent<Text>().text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("ENERGY_STORE",SaveManager.SaveManagerRef.GetLanguage());
 			EthanImage.sprite =EthanImageExpressions[0];
 		}
 		
