@@ -127,7 +127,7 @@ public class EnergyManager : MonoBehaviour {
 	
 	void UpdateEnergyUI()
 	{
-		EnergyCountText.text = string.Empty+EnergyCount.ToString();
+		EnergyCountText.text = EnergyCount.ToString();
 	}
 
 	/// <summary>

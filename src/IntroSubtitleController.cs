@@ -72,27 +72,27 @@ public class IntroSubtitleController : MonoBehaviour {
 		switch(SubtitleIndex)
 		{
 			case 1:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_1",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_1",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 2:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_2",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_2",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 3:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_3",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_3",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 4:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_4",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_4",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 5:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_5",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_5",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 6:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_6",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Kingdom_6",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 7:
@@ -100,15 +100,15 @@ public class IntroSubtitleController : MonoBehaviour {
 			break;
 
 			case 8:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_1",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_1",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 9:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_2",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_2",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 
 			case 10:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_3",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_3",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 			
 			case 11:
@@ -116,15 +116,15 @@ public class IntroSubtitleController : MonoBehaviour {
 			break;
 			
 			case 12:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_1",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_1",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 			
 			case 13:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_2",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_2",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 			
 			case 14:
-				SubtitleText.text = string.Format("{0}", LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_3",SaveManager.SaveManagerRef.GetLanguage()));
+				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_3",SaveManager.SaveManagerRef.GetLanguage());
 			break;
 			
 			case 15:
