@@ -1,4 +1,4 @@
-// The start: does the engine's part for the energy scene (build index 10). It builds the scene's
+// Does the engine's part for the energy scene (build index 10). It builds the scene's
 // objects in code, wires their public fields as the scene file would, runs the frame loop for the
 // simulated seconds given (default 5) at 30 frames a second, then prints what the scene shows.
 using System;

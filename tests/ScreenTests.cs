@@ -15,8 +15,7 @@ public class ScreenTests
 		Assert.Equal("WifiOff", check.WifiIcon.sprite.name);
 		Assert.True(check.NoInternetConnectionObj.activeSelf);
 
-		int port = Game.ClosedPort;
-		using (Game.Serve(port, "HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"))
+		using (Game.Serve(Game.ClosedPort, "HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"))
 		{
 			EngineHost.Run(9);
 			Assert.Equal("WifiOff", check.WifiIcon.sprite.name);
