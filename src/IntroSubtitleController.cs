@@ -97,7 +97,7 @@ public class IntroSubtitleController : MonoBehaviour {
 
 			case 7:
 				SubtitleText.text = string.Empty;
-			break;
+			return;
 
 			case 8:
 				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_Valley_1",SaveManager.SaveManagerRef.GetLanguage());
@@ -113,7 +113,7 @@ public class IntroSubtitleController : MonoBehaviour {
 			
 			case 11:
 				SubtitleText.text = string.Empty;
-			break;
+			return;
 			
 			case 12:
 				SubtitleText.text = LocalizationService.LocalizationRef.GetTextByKeyWithLocalize("Story_EthanIntro_1",SaveManager.SaveManagerRef.GetLanguage());
@@ -129,12 +129,12 @@ public class IntroSubtitleController : MonoBehaviour {
 			
 			case 15:
 				SubtitleText.text = string.Empty;
-			break;
+			return;
 			
 		}
 
-		// Each shown subtitle schedules the next one, so TextWaitingTimes needs an entry at every
-		// index reached. An index with no case leaves the previous text on screen.
+		// Each shown subtitle but the closing empty one schedules the next one, so TextWaitingTimes
+		// needs an entry at every index reached. An index with no case leaves the previous text on screen.
 		StartCoroutine(Delay(TextWaitingTimes[SubtitleIndex]));
 	}
 

@@ -45,9 +45,7 @@ public class ScreenTests
 		intro.SkipButtonObj = Program.Ui<Image>("SkipButton").gameObject;
 		intro.SkipButtonObj.transform.position = new Vector3(0, 100, 0);
 		intro.IntialWaitingTime = 1;
-		// Each subtitle stays one second; the empty one that ends a scene stays.
 		intro.TextWaitingTimes = Enumerable.Repeat(1f, 16).ToArray();
-		intro.TextWaitingTimes[7] = intro.TextWaitingTimes[11] = intro.TextWaitingTimes[15] = 100;
 		EngineHost.Step();
 		return intro;
 	}
@@ -58,6 +56,7 @@ public class ScreenTests
 	[InlineData(2, "His name was Ethan.", "He took his sword and left home.", "His journey begins now.")]
 	public void IntroShowsItsSubtitlesInOrderThenEmpty(int sceneId, params string[] lines)
 	{
+		var log = Game.CaptureLog();
 		var intro = StartIntro(sceneId, 1920, 1080);
 		EngineHost.Run(0.5f);
 		Assert.Null(intro.SubtitleText.text);
@@ -66,6 +65,7 @@ public class ScreenTests
 			EngineHost.Run(1);
 			Assert.Equal(line, intro.SubtitleText.text);
 		}
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
