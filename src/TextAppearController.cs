@@ -35,7 +35,7 @@ public class TextAppearController : MonoBehaviour {
 			foreach(var TextObject in UITextObjects)
 			{
 				TempColor = TextObject.color;
-				TempColor.a+=Speed;
+				TempColor.a=(byte)System.Math.Min(255,TempColor.a+Speed);
 				// The fade stops at 250 and snaps to 255, so steps that miss 255 exactly still
 				// finish. With Speed 1 it takes 250 frames.
 				if (TempColor.a>=250) {

@@ -24,15 +24,17 @@ public class TextDisappearController : MonoBehaviour {
 	void Update () {
 		if (isDisappearText)
 		{
+			isDisappearText=false;
 			foreach(var TextObject in UITextObjects)
 			{
 				TempColor = TextObject.color;
-				TempColor.a-=Speed;
+				TempColor.a=(byte)System.Math.Max(0,TempColor.a-Speed);
 				if (TempColor.a<=10) 
 				{
-					isDisappearText=false;
 					TempColor.a=0;
 				}
+				else
+					isDisappearText=true;
 				TextObject.color = TempColor;
 			}
 
