@@ -125,12 +125,13 @@ public class BackgroundTimerManager : MonoBehaviour {
 			}
 
 			// Any network or parse failure ends up here and uses device UTC instead.
-			TempCurrentTime[0]= System.DateTime.UtcNow.Year;
-			TempCurrentTime[1]= System.DateTime.UtcNow.Month;
-			TempCurrentTime[2]= System.DateTime.UtcNow.Day; 
-			TempCurrentTime[3]= System.DateTime.UtcNow.Hour ;
-			TempCurrentTime[4]= System.DateTime.UtcNow.Minute ; 
-			TempCurrentTime[5]= System.DateTime.UtcNow.Second ; 
+			System.DateTime NowTime = System.DateTime.UtcNow;
+			TempCurrentTime[0]= NowTime.Year;
+			TempCurrentTime[1]= NowTime.Month;
+			TempCurrentTime[2]= NowTime.Day; 
+			TempCurrentTime[3]= NowTime.Hour ;
+			TempCurrentTime[4]= NowTime.Minute ; 
+			TempCurrentTime[5]= NowTime.Second ; 
 			
 			
 

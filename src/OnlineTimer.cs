@@ -44,12 +44,13 @@ public class Onlinetimer : MonoBehaviour {
 	/// </summary>
 	public int [] RefreshNISTDate()
 	{
-		CurrentTimeDateValue[0]= System.DateTime.UtcNow.Year;
-		CurrentTimeDateValue[1]= System.DateTime.UtcNow.Month;
-		CurrentTimeDateValue[2]= System.DateTime.UtcNow.Day; 
-		CurrentTimeDateValue[3]= System.DateTime.UtcNow.Hour ;
-		CurrentTimeDateValue[4]= System.DateTime.UtcNow.Minute ; 
-		CurrentTimeDateValue[5]= System.DateTime.UtcNow.Second ; 
+		System.DateTime NowTime = System.DateTime.UtcNow;
+		CurrentTimeDateValue[0]= NowTime.Year;
+		CurrentTimeDateValue[1]= NowTime.Month;
+		CurrentTimeDateValue[2]= NowTime.Day; 
+		CurrentTimeDateValue[3]= NowTime.Hour ;
+		CurrentTimeDateValue[4]= NowTime.Minute ; 
+		CurrentTimeDateValue[5]= NowTime.Second ; 
 		DayLive = CurrentTimeDateValue[2];
 		HourLive = CurrentTimeDateValue[3];
 		MinLive = CurrentTimeDateValue[4];
